@@ -1,0 +1,118 @@
+using System;
+using System.Windows.Input;
+using System.ComponentModel;
+
+using Microsoft.Practices.Unity;
+
+using BelneLia.Visualisation.CommonShell;
+using Belnelia.EnergyAnalysis.UserInterface;
+using Belnelia.EnergyAnalysis.UserInterface.ItemPages;
+using BelneLia.AspenPlus.MMControls;
+using BelneLia.Visualisation.UICommon;
+using System.Windows;
+
+namespace BelneLia.ActivationDashboard.EnergyAnalysis
+{
+	/// <summary>
+	/// Interaction logic for ActivationForm.xaml
+	/// </summary>
+	public partial class ActivationForm : ScreenContentControl
+	{
+		public ActivationForm()
+		{
+			InitializeComponent();
+			this.Closing += ActivationForm_Closing;
+			MMInContextGuidance.SetHelpContext(this, "EnergyAnalysis");
+			MMInContextGuidance.SetHelpId(this, 13101); 
+		}
+
+		void ActivationForm_Closing(object sender, CancelEventArgs e)
+		{
+			Landing_Template screen = this.Content as Landing_Template;
+			if (screen != null)
+			{
+				if (screen.IsFindingDesignChanges())
+				{
+					e.Cancel = true;
+				}
+				else
+				{
+					screen.UnRegisterEvents();
+				}
+			}
+		}
+
+		public override void InitializeScreen(IUnityContainer container, ScreenSubject screenSubject, ScreenState screenState)
+		{
+			base.InitializeScreen(container, screenSubject, screenState);
+            
+			this.Content = container.Resolve<Landing_Template>(); 
+
+			UIScreenState uiScreenState = screenState as UIScreenState;
+			if (uiScreenState == null)
+			{
+				uiScreenState = new UIScreenState();
+				uiScreenState.ContentState = new object[6];
+			}
+			else if (uiScreenState.ContentState != null)
+			{
+				byte[] contentState = Convert.FromBase64String(uiScreenState.ContentState.ToString());
+				var bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				var result = bf.Deserialize(new System.IO.MemoryStream(contentState)) as object[];
+				if (result == null || result.Length != 6)
+				{
+					uiScreenState.ContentState = new object[6];
+				}
+				else
+				{
+					uiScreenState.ContentState = result;
+				}
+			}
+
+			(this.Content as Landing_Template).Restore(uiScreenState);
+		}
+
+		public override ScreenState SaveState()
+		{
+			System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
+			var bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter(); 
+			bf.Serialize(memoryStream, (this.Content as Landing_Template).Save());
+			memoryStream.Seek(0, System.IO.SeekOrigin.Begin);
+
+			UIScreenState uiScreenState = new UIScreenState();
+			uiScreenState.ContentState = Convert.ToBase64String(memoryStream.ToArray());
+			return uiScreenState;
+		}
+
+		protected override void OnZoomChanged(double oldValue, double newValue)
+		{
+			IShellZoomable zoomable = this.Content as IShellZoomable;
+			if (zoomable != null)
+			{
+				zoomable.Zoom(newValue);
+			}
+			base.OnZoomChanged(oldValue, newValue);
+		}
+
+		#region TriggersZoom
+		protected override void OnPreviewMouseWheel(MouseWheelEventArgs e)
+		{
+			if (Keyboard.IsKeyDown(Key.LeftCtrl) ||
+				Keyboard.IsKeyDown(Key.RightCtrl))
+			{
+
+				if (e.Delta > 0)
+				{
+					this.Zoom = this.Zoom * 1.25;
+				}
+				else
+				{
+					this.Zoom = this.Zoom * 0.8;
+				}
+			}
+
+			base.OnPreviewMouseWheel(e);
+		}
+		#endregion
+	}
+}

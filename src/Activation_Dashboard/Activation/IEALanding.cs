@@ -1,0 +1,7 @@
+namespace BelneLia.ActivationDashboard.EnergyAnalysis
+{
+    public interface IEALanding
+    {
+        void OnOpen();
+    }
+}
