@@ -2,7 +2,7 @@ using System;
 using System.Windows.Input;
 using System.ComponentModel;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using BelneLia.Visualisation.CommonShell;
 using Belnelia.EnergyAnalysis.UserInterface;

@@ -1,6 +1,6 @@
 using System.Windows;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using BelneLia.Visualisation.CommonShell;
 

@@ -1,8 +1,7 @@
 using System.Windows;
 
-using BelneLia.Activation.Presentation;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using BelneLia.Visualisation.CommonShell;
 

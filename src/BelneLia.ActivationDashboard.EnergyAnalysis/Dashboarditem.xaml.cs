@@ -8,25 +8,18 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Threading;
 using BelneLia.ActivationDashboard.Infrastructure;
-using BelneLia.ActivationDashboard.Infrastructure.Commands;
 using BelneLia.ActivationDashboard.Infrastructure.Contracts;
 using BelneLia.ActivationDashboard.Infrastructure.Controls;
 using BelneLia.ActivationDashboard.Infrastructure.DashboardItems;
 using BelneLia.ActivationDashboard.Infrastructure.Events;
 using BelneLia.ActivationDashboard.Infrastructure.Services;
-using BelneLia.ActivationDashboard.Infrastructure.Utilities;
 using Belnelia.EnergyAnalysis.UserInterface;
 using BelneLia.Visualisation.CommonShell;
-using Infragistics.Windows.Presentation;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Presentation.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Linq.Expressions;
-using BelneLia.ActivationDashboard.EnergyAnalysis.Model;
-using BelneLia.ActivationDashboard.Infrastructure.Visitors;
 using BelneLia.AspenPlus.MMControls;
-using BelneLia.ActivationDashboard.Infrastructure.Attributes;
-using BelneLia.Visualisation.CommonShell.Infrastructure.Contracts;
 using System.Xml.Linq;
 using System.Globalization;
 
@@ -528,7 +521,7 @@ namespace BelneLia.ActivationDashboard.EnergyAnalysis
                 _firstTimeClick = false;
             }
 
-            ShowOrActivateScreen(_unityContainer, ActivationFormFactory.Key);
+            ShowOrActivateScreen(_unityContainer, ActivationFormFactory.FactoryKey);
 
             _agent.UpdateLandingFormsEnabledState(new UpdateLandingFormsEnabledStateArgs { HasResult = OnOffState == OnOffState.ON });
 

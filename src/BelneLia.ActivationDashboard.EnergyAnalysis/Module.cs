@@ -1,6 +1,6 @@
 using BelneLia.ActivationDashboard.Infrastructure;
 using Microsoft.Practices.Composite.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using BelneLia.Visualisation.CommonShell;
 using BelneLia.ActivationDashboard.Infrastructure.Contracts;
 
