@@ -1,5 +1,5 @@
 // Stand-in for the Composite Application Library (Microsoft.Practices.Composite): module attributes,
-// IModule, the event aggregator's interface and its events.
+// IModule, the event aggregator and its events.
 using System;
 using System.Collections.Generic;
 
@@ -34,14 +34,42 @@ namespace Microsoft.Practices.Composite.Events
 	{
 		TEvent GetEvent<TEvent>() where TEvent : new();
 	}
+
+	/// <summary>Holds one event object for each event type.</summary>
+	public class EventAggregator : IEventAggregator
+	{
+		private readonly Dictionary<Type, object> _events = new Dictionary<Type, object>();
+
+		public TEvent GetEvent<TEvent>() where TEvent : new()
+		{
+			object existing;
+			if (!_events.TryGetValue(typeof(TEvent), out existing))
+			{
+				existing = new TEvent();
+				_events.Add(typeof(TEvent), existing);
+			}
+			return (TEvent)existing;
+		}
+	}
 }
 
 namespace Microsoft.Practices.Composite.Presentation.Events
 {
 	public class CompositePresentationEvent<TPayload>
 	{
+		private readonly List<Action<TPayload>> _subscribers = new List<Action<TPayload>>();
+
+		public void Subscribe(Action<TPayload> action)
+		{
+			_subscribers.Add(action);
+		}
+
 		public void Publish(TPayload payload)
 		{
+			foreach (Action<TPayload> action in _subscribers.ToArray())
+			{
+				action(payload);
+			}
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Activation Dashboard's infrastructure (BelneLia.ActivationDashboard.Infrastructure):
-// the module base, the item factory's contract, the On/Off switch, the dashboard item base and the dashboard's events.
+// the module base, the item factory, the On/Off switch, the dashboard item base and the dashboard's events.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +36,28 @@ namespace BelneLia.ActivationDashboard.Infrastructure
 
 		protected virtual void OnInitialized()
 		{
+		}
+	}
+
+	/// <summary>Resolves each registered item from the container and keeps it with its display index.</summary>
+	public class DashboardItemFactory : IDashboardItemFactory
+	{
+		private readonly IUnityContainer _container;
+		private readonly List<KeyValuePair<int, ContentDashboardItem>> _items = new List<KeyValuePair<int, ContentDashboardItem>>();
+
+		public DashboardItemFactory(IUnityContainer container)
+		{
+			_container = container;
+		}
+
+		public IEnumerable<KeyValuePair<int, ContentDashboardItem>> Items
+		{
+			get { return _items; }
+		}
+
+		public void Register<T>(int displayIndex) where T : ContentDashboardItem
+		{
+			_items.Add(new KeyValuePair<int, ContentDashboardItem>(displayIndex, _container.Resolve<T>()));
 		}
 	}
 }
