@@ -57,7 +57,7 @@ namespace BelneLia.ActivationDashboard.EnergyAnalysis
 			else if (uiScreenState.ContentState != null)
 			{
 				byte[] contentState = Convert.FromBase64String(uiScreenState.ContentState.ToString());
-				var bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				var bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new ContentStateBinder() };
 				var result = bf.Deserialize(new System.IO.MemoryStream(contentState)) as object[];
 				if (result == null || result.Length != 6)
 				{
@@ -92,6 +92,38 @@ namespace BelneLia.ActivationDashboard.EnergyAnalysis
 				zoomable.Zoom(newValue);
 			}
 			base.OnZoomChanged(oldValue, newValue);
+		}
+
+		/// <summary>
+		/// Binds a saved content state only to plain values, enums and object arrays of mscorlib and to the
+		/// landing page's own types, so that restoring a stored state can construct no other type.
+		/// </summary>
+		private sealed class ContentStateBinder : System.Runtime.Serialization.SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				string name = new System.Reflection.AssemblyName(assemblyName).Name;
+				Type type = null;
+				if (name == typeof(Landing_Template).Assembly.GetName().Name)
+				{
+					type = typeof(Landing_Template).Assembly.GetType(typeName);
+				}
+				else if (name == typeof(object).Assembly.GetName().Name)
+				{
+					type = typeof(object).Assembly.GetType(typeName);
+					Type element = type != null && type.IsArray ? type.GetElementType() : type;
+					if (element != null && !(element.IsPrimitive || element.IsEnum || element == typeof(object) || element == typeof(string)
+						|| element == typeof(decimal) || element == typeof(DateTime)))
+					{
+						type = null;
+					}
+				}
+				if (type == null)
+				{
+					throw new System.Runtime.Serialization.SerializationException("The saved screen state holds a type that may not be restored: " + typeName + ", " + assemblyName);
+				}
+				return type;
+			}
 		}
 
 		#region TriggersZoom
