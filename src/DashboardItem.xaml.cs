@@ -41,7 +41,7 @@ namespace BelneLia.ActivationDashboard.EnergyAnalysis
         private OnOffState _onOffState;
 
         private double? _mwValue;
-        private string _utilitySavingsUnits = "MW";
+        private string _utilitySavingsUnits = DEFAUT_UTILITY_SAVINGS_UNITS;
         public double? _savingPercent;
 
 
@@ -471,13 +471,13 @@ namespace BelneLia.ActivationDashboard.EnergyAnalysis
                 Status = RunningStatus.NotReady;
             }
 
-            bool isInputComplete = false;
+            bool isInputIncomplete = false;
             if (_agent != null)
             {
-                isInputComplete = !_agent.IsInputComplete;
+                isInputIncomplete = !_agent.IsInputComplete;
             }
 
-            if (isInputComplete)
+            if (isInputIncomplete)
             {
                 Status = RunningStatus.InputIncomplete;
             }
